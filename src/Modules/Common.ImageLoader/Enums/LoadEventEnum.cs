@@ -1,0 +1,10 @@
+namespace Common.ImageLoader.Enums
+{
+    public enum LoadEventEnum
+    {
+        Header,
+        Button,
+        Drag,
+        Sample
+    }
+}
