@@ -1,6 +1,5 @@
 using Common.Core;
 using Common.ImageLoader.Enums;
-using Common.ImageLoader.Interfaces;
 using Common.ImageLoader.Services;
 using Common.ImageLogic;
 using Common.ImageLogic.DataModels;
@@ -12,7 +11,6 @@ using Common.Infrastructure.Events.CommonEvents.ImagesListEvents;
 using Common.Infrastructure.Events.CommonEvents.NavigationEvents;
 using Common.Infrastructure.Events.CommonEvents.StyleSelectorEvents;
 using Common.Infrastructure.ImageLogics;
-using Common.Infrastructure.Interfaces;
 using Common.Localization;
 using Common.MessageDialog;
 using Common.Settings;

@@ -1,4 +1,3 @@
-using Common.Core.Services;
 using Common.ImageLogic.ImageLogics.ImageContainer;
 using Common.ImageLoader.Enums;
 using Common.ImageLoader.Models;

@@ -1,7 +1,6 @@
 using Common.ImageLoader.Helpers;
 using Common.ImageLoader.Models;
 using Seldaza.UI.Helpers;
-using Prism.Commands;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -13,7 +12,6 @@ using System.Windows.Interop;
 namespace Common.ImageLoader
 {
     using Common.ImageLogic.DataModels;
-    using Common.ImageLogic.Entities;
     using Common.ImageLogic.ImageLogics;
     using Common.ImageLogic.ImageLogics.ImageContainer;
 

@@ -1,7 +1,6 @@
 using Common.ImageLogic.DataModels;
 using Common.ImageLogic.ImageLogics.ImageContainer;
 using Common.Core;
-using Common.Core.MiplModels;
 using Common.Infrastructure.DataModels;
 using Common.Infrastructure.Enums;
 using Common.Infrastructure.Events;

@@ -1,0 +1,7 @@
+namespace Common.Infrastructure.DataModels
+{
+    public class PresetInfo
+    {
+        public string Path { get; set; }
+    }
+}

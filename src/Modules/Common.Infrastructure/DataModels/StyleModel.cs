@@ -1,0 +1,7 @@
+namespace Common.Infrastructure.DataModels
+{
+    public class StyleModel
+    {
+        public string Preset { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Common.Infrastructure.Enums
+{
+    public enum ApplicationModesEnum
+    {
+        Drop,
+        Single,
+        Multi
+    }
+}

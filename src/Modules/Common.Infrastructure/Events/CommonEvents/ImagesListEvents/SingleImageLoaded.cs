@@ -1,0 +1,8 @@
+using Prism.Events;
+
+namespace Common.Infrastructure.Events.CommonEvents.ImagesListEvents
+{
+    public class SingleImageLoaded : PubSubEvent
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using Common.Infrastructure.Enums;
+using Prism.Events;
+
+namespace Common.Infrastructure.Events.CommonEvents.NavigationEvents
+{
+    public class CloseMainWindow : PubSubEvent<CloseWindowEnum>
+    {
+    }
+}

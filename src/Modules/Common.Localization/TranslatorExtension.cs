@@ -1,0 +1,10 @@
+namespace Common.Localization
+{
+    public static class TranslatorExtension
+    {
+        public static string Translate(string text)
+        {
+            return text;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace Common.Plugin
+{
+    public interface IPluginManager
+    {
+        bool IsPluginMode { get; }
+
+        bool IsMultiImageAllowed { get; }
+
+        string GetPluginName();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Common.Tracking.Interfaces
+{
+    public interface IActionTracker
+    {
+        void SampleImage();
+    }
+}

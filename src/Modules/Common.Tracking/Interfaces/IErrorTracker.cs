@@ -1,0 +1,7 @@
+namespace Common.Tracking.Interfaces
+{
+    public interface IErrorTracker
+    {
+        void SmallImageError(string caption, string pluginName);
+    }
+}

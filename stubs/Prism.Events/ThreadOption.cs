@@ -1,0 +1,9 @@
+// Stand-in for Prism.Events (the Prism package is not served here): only the members that Seldaza calls.
+
+namespace Prism.Events
+{
+    public enum ThreadOption
+    {
+        UIThread
+    }
+}
