@@ -1,8 +1,8 @@
 using MiplWrapper;
 using System;
+using System.IO;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
-using System.IO;
 using Size = System.Drawing.Size;
 
 namespace Common.Core
