@@ -56,7 +56,9 @@ namespace MiplWrapper
 
         private static BitmapSource Scale(BitmapSource bitmap, Size size)
         {
-            var scaled = new TransformedBitmap(bitmap, new ScaleTransform((double)size.Width / bitmap.PixelWidth, (double)size.Height / bitmap.PixelHeight));
+            double scaleX = size.Width > 0 ? (double)size.Width / bitmap.PixelWidth : (double)size.Height / bitmap.PixelHeight;
+            double scaleY = size.Height > 0 ? (double)size.Height / bitmap.PixelHeight : scaleX;
+            var scaled = new TransformedBitmap(bitmap, new ScaleTransform(scaleX, scaleY));
             scaled.Freeze();
             return scaled;
         }

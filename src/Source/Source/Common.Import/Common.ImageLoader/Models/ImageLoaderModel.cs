@@ -144,9 +144,6 @@ namespace Common.ImageLoader.Models
             WindowSizeResolver.Instance.SetImageSize(new System.Windows.Size(width, height));
             WindowSizeResolver.Instance.UpdateSingleImageSize(_mainWindow.CurrentScreenSettings.ScaledWorkingArea);
 
-            var singleImageSize = WindowSizeResolver.Instance.GetSingleImageSize();
-            processingSize = new Size((int)singleImageSize.Width, (int)singleImageSize.Height);
-
             if (image == null)
             {
                 OnError();
