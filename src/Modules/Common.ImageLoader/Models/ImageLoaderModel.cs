@@ -82,7 +82,7 @@ namespace Common.ImageLoader.Models
             CreateLoader(path, isRawDevelopApply: true);
             var processingSize = ImageSizeHelper.GetSharingSize(_loader.GetOriginalSize());
 
-            return GerProcessedImage(path, _loader, token, processingSize, amount);
+            return GetProcessedImage(path, _loader, token, processingSize, amount);
         }
 
         internal FullImage GetProcessedImage(
@@ -97,7 +97,7 @@ namespace Common.ImageLoader.Models
 
             CreateLoader(correctPath, isRawDevelopApply: true);
 
-            return GerProcessedImage(correctPath, _loader, token, processingSize, amount, isOnlyThumbnail);
+            return GetProcessedImage(correctPath, _loader, token, processingSize, amount, isOnlyThumbnail);
         }
 
         internal string GetDefaultErrorText()
@@ -106,7 +106,7 @@ namespace Common.ImageLoader.Models
                     "Possibly it’s never been one, or got corrupted at some point. Please try another file.");
         }
 
-        private FullImage GerProcessedImage(
+        private FullImage GetProcessedImage(
             string correctPath, 
             Common.Core.ImageLoader loader,
             CancellationToken token,       
@@ -177,7 +177,7 @@ namespace Common.ImageLoader.Models
 
             return 
                     isOnlyThumbnail
-                    ? ProcessOnlyTumbnail(correctPath, loader, processingSize, amount, processor, nextLayerId, imageSize, preparedImage, useColorTemperature)
+                    ? ProcessOnlyThumbnail(correctPath, loader, processingSize, amount, processor, nextLayerId, imageSize, preparedImage, useColorTemperature)
                     : ProcessFullImage(correctPath, loader, processingSize, amount, processor, nextLayerId, imageSize, preparedImage, isUseLensCorrection, useColorTemperature);
         }
 
@@ -197,13 +197,13 @@ namespace Common.ImageLoader.Models
 
             processor.StartProcessing(imageSize, processingSize);
 
-            var tumbSize = GetTumbSize(out var resultImage, processor, imageSize);
+            var thumbSize = GetThumbSize(out var resultImage, processor, imageSize);
 
             processor.SetLayerOpacity(nextLayerId, (float)amount);
 
-            processor.StartProcessing(imageSize, tumbSize);
+            processor.StartProcessing(imageSize, thumbSize);
 
-            var thumbResultImage = processor.GetResultImage(tumbSize);
+            var thumbResultImage = processor.GetResultImage(thumbSize);
 
             return new FullImage
             {
@@ -220,7 +220,7 @@ namespace Common.ImageLoader.Models
             };
         }
 
-        private FullImage ProcessOnlyTumbnail(
+        private FullImage ProcessOnlyThumbnail(
             string correctPath,
             Common.Core.ImageLoader loader,
             Size processingSize,
@@ -233,11 +233,11 @@ namespace Common.ImageLoader.Models
         {        
             processor.SetLayerOpacity(nextLayerId, (float)amount);
 
-            var tumbSize = GetTumbSize(out var resultImage, processor, imageSize);
+            var thumbSize = GetThumbSize(out var resultImage, processor, imageSize);
 
-            processor.StartProcessing(imageSize, tumbSize);
+            processor.StartProcessing(imageSize, thumbSize);
 
-            var thumbResultImage = processor.GetResultImage(tumbSize);
+            var thumbResultImage = processor.GetResultImage(thumbSize);
 
             return new FullImage
             {
@@ -254,27 +254,27 @@ namespace Common.ImageLoader.Models
             };
         }
 
-        private static Size GetTumbSize(out BitmapSource resultImage, ProcessorWrapper processor, Size imageSize)
+        private static Size GetThumbSize(out BitmapSource resultImage, ProcessorWrapper processor, Size imageSize)
         {
             resultImage = processor.GetResultImage();
-            Size tumbSize;
+            Size thumbSize;
 
             if (((double)imageSize.Width) / imageSize.Height > 1.0)
             {
                 double aspects = 400d / imageSize.Width;
-                int resultWidth = (int)(imageSize.Height * aspects);
+                int resultHeight = (int)(imageSize.Height * aspects);
 
-                tumbSize = new Size(400, resultWidth);
+                thumbSize = new Size(400, resultHeight);
             }
             else
             {
                 double aspects = 400d / imageSize.Height;
                 int resultWidth = (int)(imageSize.Width * aspects);
 
-                tumbSize = new Size(resultWidth, 400);
+                thumbSize = new Size(resultWidth, 400);
             }
 
-            return tumbSize;
+            return thumbSize;
         }
 
         private BitmapSource UpdateEffects(
@@ -336,10 +336,10 @@ namespace Common.ImageLoader.Models
 
         private void OnError()
         {
-            string errorException = TranslatorExtension.Translate("Something went wrong");
+            string messageCaption = TranslatorExtension.Translate("Something went wrong");
             string messageText = TranslatorExtension.Translate("No stress. Let’s try again.");
 
-            _messageBoxWorker.ShowMessage(messageText, errorException);
+            _messageBoxWorker.ShowMessage(messageText, messageCaption);
         }
 
         private bool IsSizeValid(System.Drawing.Size imageSize)
