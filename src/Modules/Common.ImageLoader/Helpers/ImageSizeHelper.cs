@@ -4,7 +4,7 @@ namespace Common.ImageLoader.Helpers
 {
     internal class ImageSizeHelper
     {
-        private const int ThumbnailMaxEdge = 400;
+        internal const int ThumbnailMaxEdge = 400;
 
         private const int SharingMaxEdge = 2000;
 

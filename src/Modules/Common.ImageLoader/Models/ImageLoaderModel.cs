@@ -261,17 +261,17 @@ namespace Common.ImageLoader.Models
 
             if (((double)imageSize.Width) / imageSize.Height > 1.0)
             {
-                double aspects = 400d / imageSize.Width;
+                double aspects = (double)ImageSizeHelper.ThumbnailMaxEdge / imageSize.Width;
                 int resultHeight = (int)(imageSize.Height * aspects);
 
-                thumbSize = new Size(400, resultHeight);
+                thumbSize = new Size(ImageSizeHelper.ThumbnailMaxEdge, resultHeight);
             }
             else
             {
-                double aspects = 400d / imageSize.Height;
+                double aspects = (double)ImageSizeHelper.ThumbnailMaxEdge / imageSize.Height;
                 int resultWidth = (int)(imageSize.Width * aspects);
 
-                thumbSize = new Size(resultWidth, 400);
+                thumbSize = new Size(resultWidth, ImageSizeHelper.ThumbnailMaxEdge);
             }
 
             return thumbSize;
