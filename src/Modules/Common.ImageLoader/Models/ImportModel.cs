@@ -32,7 +32,7 @@ namespace Common.ImageLoader.Models
         private readonly ISetAllImages _setAllImages;
         private readonly IPluginManager _pluginManager;
         private readonly SoundWorker _soundWorker;
-        private readonly Loader _processor;
+        private readonly Loader _loader;
 
         private bool _isLoadCanceled;
 
@@ -43,7 +43,7 @@ namespace Common.ImageLoader.Models
             _setAllImages = AllImages.InstanceSet;
             _soundWorker = SoundWorker.Instance;
             _pluginManager = PluginManager.Instance;
-            _processor = new Loader();
+            _loader = new Loader();
             Init();
         }
 
@@ -77,9 +77,9 @@ namespace Common.ImageLoader.Models
             }
 
             var firstLoad = !_getAllImages.GetAllFullImages().Any();
-            var singleMore = !uniquePathes.Skip(1).Any();
+            var singleImage = !uniquePathes.Skip(1).Any();
 
-            ApplicationModesEnum newMode = firstLoad && singleMore ? ApplicationModesEnum.Single : ApplicationModesEnum.Multi;
+            ApplicationModesEnum newMode = firstLoad && singleImage ? ApplicationModesEnum.Single : ApplicationModesEnum.Multi;
             if (ApplicationState.Instance.CurrentMode != newMode)
             {
                 if (_pluginManager.IsPluginMode && !_pluginManager.IsMultiImageAllowed)
@@ -102,7 +102,7 @@ namespace Common.ImageLoader.Models
 
         internal string GenerateErrorForNotLoadedFiles(IEnumerable<string> paths)
         {
-            return _processor.GenerateErrorForNotLoadedFiles(paths);
+            return _loader.GenerateErrorForNotLoadedFiles(paths);
         }
 
         private void Init()
@@ -131,7 +131,7 @@ namespace Common.ImageLoader.Models
             {
                 foreach (var filePath in uniquePaths)
                 {
-                    if (await _processor.GetPreviewImage(filePath) is FullImage image)
+                    if (await _loader.GetPreviewImage(filePath) is FullImage image)
                     {
                         image.IsSample = loadEvent == LoadEventEnum.Sample;
 
@@ -148,7 +148,7 @@ namespace Common.ImageLoader.Models
                         OnPreviewLoadingFailed(filePath, count);
                     }
 
-                    if (!string.IsNullOrEmpty(_processor.ErrorMessage))
+                    if (!string.IsNullOrEmpty(_loader.ErrorMessage))
                     {
                         errorFilePaths.Add(filePath);
                     }
