@@ -54,9 +54,8 @@ namespace Common.ImageLoader.Models
 
             var rnd = new Random();
             var randomIndex = rnd.Next(0, _sampleImagesCollection.Count);
-            var randomImagePath = _sampleImagesCollection.ElementAt(randomIndex);
 
-            return randomImagePath;
+            return _sampleImagesCollection.ElementAt(randomIndex);
         }
     }
 }
